@@ -103,7 +103,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		myT = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myTerrain, new UnityEngine.Vector3(0f, 0f, 0f), originalRotation);
 		isGameOver = 1;
 		int carNum = UnityEngine.PlayerPrefs.GetInt("carNum");
-		// carNum indexes myCarArray, which Main fills in the order myDummyCar to myDummyCar5, so
+		// carNum indexes myCarArray, which Awake fills in the order myDummyCar to myDummyCar5, so
 		// it must be 0 to 5.
 		myDummyCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myCarArray[carNum] as UnityEngine.GameObject, new UnityEngine.Vector3(0f, 0f, 0f), originalRotation);
 		// Selects the vertical offset applied to the dummy car in Update.
@@ -456,7 +456,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		}
 	}
 
-	private void Main()
+	private void Awake()
 	{
 		UnityEngine.Application.targetFrameRate = 30;
 		// -1 keeps the screen from dimming during play.

@@ -40,10 +40,9 @@ public class homePage : MonoBehaviour {
 	public float virtualHeight = 640;
 	
 	/// <summary>
-	/// Main is not a Unity message, so these lists stay empty unless something calls it before
-	/// Start; Start indexes all six entries.
+	/// Unity runs Awake before Start, so these lists are full when Start indexes all six entries.
 	/// </summary>
-	public void Main () {
+	public void Awake () {
 		myCarArray.Add(myDummyCar);
 		myCarArray.Add(myDummyCar1);
 		myCarArray.Add(myDummyCar2);

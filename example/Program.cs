@@ -122,7 +122,7 @@ public static class Program
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			int count = words.Length > 1 ? int.Parse(words[words.Length - 1]) : 0;
+			int count = words.Length > 1 && int.TryParse(words[words.Length - 1], out int n) ? n : 0;
 			if (words.Length == 3 && words[0] == "click")
 			{
 				Engine.Frame(float.Parse(words[1]), float.Parse(words[2]));

@@ -42,7 +42,7 @@ public class GameTests
 
 	static void MoveCar(float x, float y, float z) => Scenes.myCar.transform.position = new Vector3(x, y, z);
 
-	static List<GameObject> Tagged(params string[] tags) => Find<gamePlay>().mygameObjects.Cast<GameObject>().Where(g => tags.Contains(g.tag)).ToList();
+	static List<GameObject> Tagged(string tag) => Find<gamePlay>().mygameObjects.Cast<GameObject>().Where(g => g.tag == tag).ToList();
 
 	// Runs the frame on which myCount reaches the next multiple of every.
 	static void FrameAtMultipleOf(int every)

@@ -85,6 +85,8 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		isGameOver = 1;
 		myCount = 0;
 		hitRemains = 3;
+		myMagnetCount = 0;
+		is2xEnabled = 0;
 		goldCollected = UnityEngine.PlayerPrefs.GetInt("goldCollected");
 		if (RuntimeServices.EqualityOperator(goldCollected, null))
 		{
@@ -193,7 +195,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		int laneX = UnityEngine.Random.Range(965, 985);
 		UnityEngine.GameObject firstCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar as UnityEngine.GameObject, new UnityEngine.Vector3((float)laneX, 1f, myCar.transform.position.z + 400f), originalRotation);
 		firstCar.tag = "enemyCar";
-		firstCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)RuntimeServices.Coerce(myTextureArr[UnityEngine.Random.Range(0, 6)], typeof(UnityEngine.Texture));
+		firstCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)RuntimeServices.Coerce(myTextureArr[UnityEngine.Random.Range(0, 8)], typeof(UnityEngine.Texture));
 		mygameObjects.Add(firstCar);
 		int secondLaneX;
 		// The second car sits 10 units toward the other side: 970 gives 980, 980 gives 970.
@@ -208,7 +210,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		// It starts 10 to 19 further ahead than the first, 400 ahead of the player.
 		UnityEngine.GameObject secondCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar as UnityEngine.GameObject, new UnityEngine.Vector3((float)secondLaneX, 1f, myCar.transform.position.z + 400f + (float)UnityEngine.Random.Range(10, 20)), originalRotation);
 		secondCar.tag = "enemyCar";
-		secondCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)RuntimeServices.Coerce(myTextureArr[UnityEngine.Random.Range(0, 6)], typeof(UnityEngine.Texture));
+		secondCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)RuntimeServices.Coerce(myTextureArr[UnityEngine.Random.Range(0, 8)], typeof(UnityEngine.Texture));
 		mygameObjects.Add(secondCar);
 		if (!(firstCar.transform.position.x <= 975f))
 		{
@@ -428,8 +430,8 @@ public class gamePlay : UnityEngine.MonoBehaviour
 				{
 					item.transform.Rotate(0f, 3f, 1f);
 					// The magnet's tag flips between magnet and magnet1 to reverse its roll
-					// direction.
-					if (!(item.transform.rotation.z <= 15f))
+					// direction once the roll passes 15 degrees either way.
+					if (!(UnityEngine.Mathf.DeltaAngle(0f, item.transform.eulerAngles.z) <= 15f))
 					{
 						item.tag = "magnet1";
 					}
@@ -437,7 +439,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 				else if (item.tag == "magnet1")
 				{
 					item.transform.Rotate(0f, 3f, -1f);
-					if (!(item.transform.rotation.z >= -15f))
+					if (!(UnityEngine.Mathf.DeltaAngle(0f, item.transform.eulerAngles.z) >= -15f))
 					{
 						item.tag = "magnet";
 					}
@@ -447,6 +449,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 				{
 					UnityEngine.Object.Destroy(item);
 					mygameObjects.RemoveAt(i);
+					i--;
 				}
 			}
 		}

@@ -100,6 +100,13 @@ namespace UnityEngine
 	{
 		public static float Round(float f) => (float)Math.Round(f);
 		public static float Abs(float f) => Math.Abs(f);
+
+		// The shortest turn from current to target, from -180 to 180 degrees.
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = ((target - current) % 360 + 360) % 360;
+			return delta > 180 ? delta - 360 : delta;
+		}
 	}
 
 	public static class Random

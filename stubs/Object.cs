@@ -133,6 +133,20 @@ namespace UnityEngine
 
 		public Vector3 up => rotation * new Vector3(0, 1, 0);
 
+		// Degrees from 0 to 360, the angles that Quaternion.Euler takes back to this rotation.
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = rotation;
+				return new Vector3(Degrees(Math.Asin(2 * (q.w * q.x - q.y * q.z))),
+					Degrees(Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y))),
+					Degrees(Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z))));
+			}
+		}
+
+		static float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+
 		public Vector3 TransformPoint(Vector3 point) => position + rotation * point;
 
 		public Transform Find(string name) => children.Find(child => child.gameObject.name == name);

@@ -15,7 +15,6 @@ public class GameTests
 	static void Start(string scene, params (string key, int value)[] prefs)
 	{
 		PlayerPrefs.DeleteAll();
-		gamePlay.is2xEnabled = gamePlay.myMagnetCount = 0;
 		foreach (var (key, value) in prefs)
 			PlayerPrefs.SetInt(key, value);
 		UnityEngine.Random.InitState(7);
@@ -246,7 +245,7 @@ public class GameTests
 			{
 				Assert.Equal(car.transform.position.x > 975 ? 180 : 0, car.transform.localRotation.y);
 				Texture texture = car.transform.Find("2003eclipse").renderer.material.mainTexture;
-				Assert.Contains(texture, game.myTextureArr.GetRange(0, 6).Cast<Texture>());
+				Assert.Contains(texture, game.myTextureArr.Cast<Texture>());
 			}
 		}
 		Assert.Null(game.myOtherCar.transform.Find("2003eclipse").renderer.material.mainTexture);
@@ -373,17 +372,21 @@ public class GameTests
 		game.mygameObjects.Add(heart);
 		game.mygameObjects.Add(magnet);
 		MoveCar(975, 1, 611);
-		for (int i = 0; i < 40; i++)
-			Engine.Frame();
-		Assert.All(coins, c => Assert.Equal(c.transform.position.z >= 511, Engine.roots.Contains(c) && game.mygameObjects.Contains(c)));
-		Assert.Contains(coins, c => !Engine.roots.Contains(c));
 		Quaternion heartTurn = Quaternion.identity, magnetTurn = Quaternion.identity;
+		var magnetTags = new List<string> { magnet.tag };
 		for (int i = 0; i < 40; i++)
 		{
 			heartTurn = heartTurn * Quaternion.Euler(0, 3, 0);
-			magnetTurn = magnetTurn * Quaternion.Euler(0, 3, 1);
+			magnetTurn = magnetTurn * Quaternion.Euler(0, 3, magnet.tag == "magnet" ? 1 : -1);
+			Engine.Frame();
+			if (magnet.tag != magnetTags.Last())
+				magnetTags.Add(magnet.tag);
 		}
+		Assert.All(coins, c => Assert.Equal(c.transform.position.z >= 511, Engine.roots.Contains(c) && game.mygameObjects.Contains(c)));
+		Assert.Contains(coins, c => !Engine.roots.Contains(c));
 		Assert.Equal(heartTurn.y, heart.transform.rotation.y, 4);
+		// The magnet's roll turns back each time it passes 15 degrees.
+		Assert.Equal(new[] { "magnet", "magnet1", "magnet" }, magnetTags);
 		Assert.Equal(magnetTurn.z, magnet.transform.rotation.z, 4);
 	}
 

@@ -131,7 +131,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 			textPosition.y = 0.7f;
 			gameOverText.transform.position = textPosition;
 			// Maps the 960x640 layout onto the screen; a 1920x1080 screen scales by 2 and 1.6875.
-			UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3((float)UnityEngine.Screen.width / designWidth, (float)UnityEngine.Screen.height / designHeight, 1f));
+			UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3(UnityEngine.Screen.width / designWidth, UnityEngine.Screen.height / designHeight, 1f));
 			// Three 128-wide buttons at x 224, 416 and 608, on the vertical middle of the layout.
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect(designWidth * 0.5f - 128f - 128f, designHeight * 0.5f, 128f, 128f), homeBtnTexture, "null"))
 			{
@@ -148,7 +148,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3((float)UnityEngine.Screen.width / designWidth, (float)UnityEngine.Screen.height / designHeight, 1f));
+			UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity, new UnityEngine.Vector3(UnityEngine.Screen.width / designWidth, UnityEngine.Screen.height / designHeight, 1f));
 			// Parks the game-over text far above the view while the run continues.
 			UnityEngine.Vector3 hiddenPosition = gameOverText.transform.position;
 			hiddenPosition.y = 999f;
@@ -173,14 +173,14 @@ public class gamePlay : UnityEngine.MonoBehaviour
 			float nextTerrainZ = terrainZ + 1980f;
 			// About half the tiles get a jumper 10 short of the next tile, tilted 336 degrees
 			// about x.
-			if ((float)UnityEngine.Random.Range(0, 100) < 50f)
+			if (UnityEngine.Random.Range(0, 100) < 50f)
 			{
 				float jumperX = 975.632f;
-				UnityEngine.GameObject jumper = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myJumper as UnityEngine.GameObject, new UnityEngine.Vector3(jumperX, 0.6f, terrainZ + 1970f), originalRotation);
+				UnityEngine.GameObject jumper = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myJumper, new UnityEngine.Vector3(jumperX, 0.6f, terrainZ + 1970f), originalRotation);
 				jumper.transform.Rotate(336f, 0f, 0f);
 				mygameObjects.Add(jumper);
 			}
-			myT = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myTerrain as UnityEngine.GameObject, new UnityEngine.Vector3(0f, 0f, nextTerrainZ), originalRotation);
+			myT = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myTerrain, new UnityEngine.Vector3(0f, 0f, nextTerrainZ), originalRotation);
 		}
 		// The old tile is removed once the car is 2200 past its origin, 220 into the new tile.
 		if (myTold != null && !(myCar.transform.position.z <= myTold.transform.position.z + 2200f))
@@ -193,9 +193,9 @@ public class gamePlay : UnityEngine.MonoBehaviour
 	{
 		// Integer Range excludes the maximum, so lanes run 965 to 984.
 		int laneX = UnityEngine.Random.Range(965, 985);
-		UnityEngine.GameObject firstCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar as UnityEngine.GameObject, new UnityEngine.Vector3((float)laneX, 1f, myCar.transform.position.z + 400f), originalRotation);
+		UnityEngine.GameObject firstCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar, new UnityEngine.Vector3(laneX, 1f, myCar.transform.position.z + 400f), originalRotation);
 		firstCar.tag = "enemyCar";
-		firstCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)RuntimeServices.Coerce(myTextureArr[UnityEngine.Random.Range(0, 8)], typeof(UnityEngine.Texture));
+		firstCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)myTextureArr[UnityEngine.Random.Range(0, 8)];
 		mygameObjects.Add(firstCar);
 		int secondLaneX;
 		// The second car sits 10 units toward the other side: 970 gives 980, 980 gives 970.
@@ -208,9 +208,9 @@ public class gamePlay : UnityEngine.MonoBehaviour
 			secondLaneX = laneX - 10;
 		}
 		// It starts 10 to 19 further ahead than the first, 400 ahead of the player.
-		UnityEngine.GameObject secondCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar as UnityEngine.GameObject, new UnityEngine.Vector3((float)secondLaneX, 1f, myCar.transform.position.z + 400f + (float)UnityEngine.Random.Range(10, 20)), originalRotation);
+		UnityEngine.GameObject secondCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar, new UnityEngine.Vector3(secondLaneX, 1f, myCar.transform.position.z + 400f + UnityEngine.Random.Range(10, 20)), originalRotation);
 		secondCar.tag = "enemyCar";
-		secondCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)RuntimeServices.Coerce(myTextureArr[UnityEngine.Random.Range(0, 8)], typeof(UnityEngine.Texture));
+		secondCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)myTextureArr[UnityEngine.Random.Range(0, 8)];
 		mygameObjects.Add(secondCar);
 		if (!(firstCar.transform.position.x <= 975f))
 		{
@@ -258,7 +258,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		{
 			for (int i = 1; i < 12; i++)
 			{
-				UnityEngine.GameObject coin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold as UnityEngine.GameObject, new UnityEngine.Vector3((float)firstLane, 2f, myCar.transform.position.z + 400f + (float)i * 10f), myGold.transform.rotation);
+				UnityEngine.GameObject coin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold, new UnityEngine.Vector3(firstLane, 2f, myCar.transform.position.z + 400f + i * 10f), myGold.transform.rotation);
 				mygameObjects.Add(coin);
 			}
 		}
@@ -266,9 +266,9 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		{
 			for (int j = 1; j < 12; j++)
 			{
-				UnityEngine.GameObject firstCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold as UnityEngine.GameObject, new UnityEngine.Vector3((float)firstLane, 2f, myCar.transform.position.z + 400f + (float)j * 10f), myGold.transform.rotation);
+				UnityEngine.GameObject firstCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold, new UnityEngine.Vector3(firstLane, 2f, myCar.transform.position.z + 400f + j * 10f), myGold.transform.rotation);
 				mygameObjects.Add(firstCoin);
-				UnityEngine.GameObject secondCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold as UnityEngine.GameObject, new UnityEngine.Vector3((float)secondLane, 2f, myCar.transform.position.z + 400f + (float)j * 10f), myGold.transform.rotation);
+				UnityEngine.GameObject secondCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold, new UnityEngine.Vector3(secondLane, 2f, myCar.transform.position.z + 400f + j * 10f), myGold.transform.rotation);
 				mygameObjects.Add(secondCoin);
 			}
 		}
@@ -276,11 +276,11 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		{
 			for (int k = 1; k < 12; k++)
 			{
-				UnityEngine.GameObject firstCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold as UnityEngine.GameObject, new UnityEngine.Vector3((float)firstLane, 2f, myCar.transform.position.z + 400f + (float)k * 10f), myGold.transform.rotation);
+				UnityEngine.GameObject firstCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold, new UnityEngine.Vector3(firstLane, 2f, myCar.transform.position.z + 400f + k * 10f), myGold.transform.rotation);
 				mygameObjects.Add(firstCoin);
-				UnityEngine.GameObject secondCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold as UnityEngine.GameObject, new UnityEngine.Vector3((float)secondLane, 2f, myCar.transform.position.z + 400f + (float)k * 10f), myGold.transform.rotation);
+				UnityEngine.GameObject secondCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold, new UnityEngine.Vector3(secondLane, 2f, myCar.transform.position.z + 400f + k * 10f), myGold.transform.rotation);
 				mygameObjects.Add(secondCoin);
-				UnityEngine.GameObject thirdCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold as UnityEngine.GameObject, new UnityEngine.Vector3((float)thirdLane, 2f, myCar.transform.position.z + 400f + (float)k * 10f), myGold.transform.rotation);
+				UnityEngine.GameObject thirdCoin = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myGold, new UnityEngine.Vector3(thirdLane, 2f, myCar.transform.position.z + 400f + k * 10f), myGold.transform.rotation);
 				mygameObjects.Add(thirdCoin);
 			}
 		}
@@ -293,17 +293,17 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		int roll = UnityEngine.Random.Range(0, 100);
 		if (roll < 25)
 		{
-			UnityEngine.GameObject heart = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myHeart as UnityEngine.GameObject, new UnityEngine.Vector3((float)laneX, -1f, myCar.transform.position.z + 400f), myHeart.transform.rotation);
+			UnityEngine.GameObject heart = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myHeart, new UnityEngine.Vector3(laneX, -1f, myCar.transform.position.z + 400f), myHeart.transform.rotation);
 			mygameObjects.Add(heart);
 		}
 		else if (roll < 70)
 		{
-			UnityEngine.GameObject magnetObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(magnet as UnityEngine.GameObject, new UnityEngine.Vector3((float)laneX, 0f, myCar.transform.position.z + 400f), magnet.transform.rotation);
+			UnityEngine.GameObject magnetObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(magnet, new UnityEngine.Vector3(laneX, 0f, myCar.transform.position.z + 400f), magnet.transform.rotation);
 			mygameObjects.Add(magnetObject);
 		}
 		else
 		{
-			UnityEngine.GameObject doubler = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(my2x as UnityEngine.GameObject, new UnityEngine.Vector3((float)laneX, 3f, myCar.transform.position.z + 400f), my2x.transform.rotation);
+			UnityEngine.GameObject doubler = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(my2x, new UnityEngine.Vector3(laneX, 3f, myCar.transform.position.z + 400f), my2x.transform.rotation);
 			mygameObjects.Add(doubler);
 		}
 	}
@@ -317,7 +317,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 			myCount++;
 			is2xEnabled--;
 			// Score is the forward distance minus the start offset of 10, rounded.
-			scoreText.text = RuntimeServices.op_Addition("Score : ", (object)UnityEngine.Mathf.Round(myCar.transform.position.z - 10f));
+			scoreText.text = RuntimeServices.op_Addition("Score : ", UnityEngine.Mathf.Round(myCar.transform.position.z - 10f));
 			// The visible car copies the physics car's position and rotation. Then a per-model
 			// height offset follows; model 0 needs none.
 			UnityEngine.Vector3 dummyPositionX = myDummyCar.transform.position;
@@ -368,8 +368,8 @@ public class gamePlay : UnityEngine.MonoBehaviour
 				break;
 			}
 			}
-			goldText.text = RuntimeServices.op_Addition("Coins :- ", (object)goldCollected);
-			hitText.text = RuntimeServices.op_Addition("Hit Remains :- ", (object)hitRemains);
+			goldText.text = RuntimeServices.op_Addition("Coins :- ", goldCollected);
+			hitText.text = RuntimeServices.op_Addition("Hit Remains :- ", hitRemains);
 			if (hitRemains <= 0)
 			{
 				// Game over saves coins and stores the run as Score2. It replaces Score1 only when
@@ -377,7 +377,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 				isGameOver = 0;
 				UnityEngine.PlayerPrefs.SetInt("goldCollected", goldCollected);
 				int bestScore = UnityEngine.PlayerPrefs.GetInt("Score1");
-				if (!(UnityEngine.Mathf.Round(myCar.transform.position.z - 10f) <= (float)bestScore))
+				if (!(UnityEngine.Mathf.Round(myCar.transform.position.z - 10f) <= bestScore))
 				{
 					UnityEngine.PlayerPrefs.SetInt("Score1", (int)UnityEngine.Mathf.Round(myCar.transform.position.z - 10f));
 				}

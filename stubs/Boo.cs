@@ -21,11 +21,6 @@ namespace Boo.Lang.Runtime
 			return code >= TypeCode.SByte && code <= TypeCode.Decimal;
 		}
 
-		public static object Coerce(object value, Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
-		}
-
 		public static string op_Addition(string lhs, object rhs)
 		{
 			return lhs + rhs;

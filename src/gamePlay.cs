@@ -195,7 +195,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		int laneX = UnityEngine.Random.Range(965, 985);
 		UnityEngine.GameObject firstCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar, new UnityEngine.Vector3(laneX, 1f, myCar.transform.position.z + 400f), originalRotation);
 		firstCar.tag = "enemyCar";
-		firstCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)myTextureArr[UnityEngine.Random.Range(0, 8)];
+		firstCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)myTextureArr[UnityEngine.Random.Range(0, myTextureArr.Count)];
 		mygameObjects.Add(firstCar);
 		int secondLaneX;
 		// The second car sits 10 units toward the other side: 970 gives 980, 980 gives 970.
@@ -210,7 +210,7 @@ public class gamePlay : UnityEngine.MonoBehaviour
 		// It starts 10 to 19 further ahead than the first, 400 ahead of the player.
 		UnityEngine.GameObject secondCar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(myOtherCar, new UnityEngine.Vector3(secondLaneX, 1f, myCar.transform.position.z + 400f + UnityEngine.Random.Range(10, 20)), originalRotation);
 		secondCar.tag = "enemyCar";
-		secondCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)myTextureArr[UnityEngine.Random.Range(0, 8)];
+		secondCar.transform.Find("2003eclipse").renderer.material.mainTexture = (UnityEngine.Texture)myTextureArr[UnityEngine.Random.Range(0, myTextureArr.Count)];
 		mygameObjects.Add(secondCar);
 		if (!(firstCar.transform.position.x <= 975f))
 		{

@@ -1,5 +1,5 @@
-// Stand-in for the Boo and UnityScript runtimes that compiled UnityScript calls: Boo.Lang.Runtime's
-// RuntimeServices with the members gamePlay.cs calls, and the UnityScript.Lang namespace it imports.
+// Stand-in for the Boo runtime that compiled UnityScript calls: Boo.Lang.Runtime's RuntimeServices
+// with the members gamePlay.cs calls.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -25,13 +25,5 @@ namespace Boo.Lang.Runtime
 		{
 			return lhs + rhs;
 		}
-	}
-}
-
-namespace UnityScript.Lang
-{
-	// Holds nothing: a namespace is seen from another assembly only through a type in it.
-	internal static class UnityBuiltins
-	{
 	}
 }

@@ -13,8 +13,8 @@ public class WheelAlignment_Script : MonoBehaviour
 		if (gamePlay.isGameOver == 1)
 		{
 			RaycastHit raycastHit;
-			Vector3 b = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
-			if (Physics.Raycast(b, -CorrespondingCollider.transform.up, out raycastHit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))
+			Vector3 wheelCenter = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
+			if (Physics.Raycast(wheelCenter, -CorrespondingCollider.transform.up, out raycastHit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))
 			{
 				// The ray covers suspension travel plus radius. On a hit the wheel sits one radius
 				// above the ground, otherwise it hangs at full extension.
@@ -22,7 +22,7 @@ public class WheelAlignment_Script : MonoBehaviour
 			}
 			else
 			{
-				this.transform.position = b - CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance;
+				this.transform.position = wheelCenter - CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance;
 			}
 			this.transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, 0f);
 			// rpm times 6 gives degrees per second (360 / 60); 100 rpm turns 600 degrees a second.

@@ -31,9 +31,8 @@ public class carcollide : MonoBehaviour
 			}
 			// Moving the pickup 100 units back along z reuses it further down the road instead of
 			// destroying it.
-			float z = other.gameObject.transform.position.z - 100;
 			Vector3 pos = other.gameObject.transform.position;
-			pos.z = z;
+			pos.z = pos.z - 100;
 			other.gameObject.transform.position = pos;
 		} else {
 			if (other.gameObject.tag == "enemyCar") {
@@ -44,24 +43,21 @@ public class carcollide : MonoBehaviour
 				if (other.gameObject.tag == "heart") {
 					gamePlay.hitRemains++;
 					other.gameObject.tag = "used";
-					float z2 = other.gameObject.transform.position.z - 100;
-					Vector3 pos2 = other.gameObject.transform.position;
-					pos2.z = z2;
-					other.gameObject.transform.position = pos2;
+					Vector3 pos = other.gameObject.transform.position;
+					pos.z = pos.z - 100;
+					other.gameObject.transform.position = pos;
 				} else if (other.gameObject.tag == "magnet" || other.gameObject.tag == "magnet1") {
 					gamePlay.myMagnetCount = 710;
 					other.gameObject.tag = "used";
-					float z3 = other.gameObject.transform.position.z - 100;
-					Vector3 pos3 = other.gameObject.transform.position;
-					pos3.z = z3;
-					other.gameObject.transform.position = pos3;
+					Vector3 pos = other.gameObject.transform.position;
+					pos.z = pos.z - 100;
+					other.gameObject.transform.position = pos;
 				} else if (other.gameObject.tag == "2x") {
 					// The 2x pickup is not retagged.
 					gamePlay.is2xEnabled = 1500;
-					float z4 = other.gameObject.transform.position.z - 100;
-					Vector3 pos4 = other.gameObject.transform.position;
-					pos4.z = z4;
-					other.gameObject.transform.position = pos4;
+					Vector3 pos = other.gameObject.transform.position;
+					pos.z = pos.z - 100;
+					other.gameObject.transform.position = pos;
 				}
 			}
 		}

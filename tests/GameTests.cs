@@ -1,5 +1,6 @@
-// One test a job, driven through the example's scenes and the engine stand-in's frames, clicks and
-// triggers. The game and the stand-in keep static state, so the tests run one at a time.
+// A test for each thing the game does, driven through the example's scenes and the engine
+// stand-in's frames, clicks and triggers. The game and the stand-in keep static state, so the tests
+// run one at a time.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
